@@ -341,6 +341,7 @@ IEnumerator reviveObstacles()
 				// dropped.
 				point=platform[gameLevel-1].transform.childCount;
 				point_txt.text=""+point;
+				SliderBar(point);
 
 				// coinUpdates raises count, so 50 coins are awarded at 10, 20, 30... boxes. A loss
 				// within the 0.6 s delay skips the reward and leaves count unchanged.
@@ -351,6 +352,13 @@ IEnumerator reviveObstacles()
 					Invoke("coinUpdates",0.6f);
 			
 					}
+				// Reaching the level's target completes the round: the swing stops and no drop is
+				// taken.
+				if(point>=levelWiseScore)
+				{
+					gameState=COMPLETE;
+					gameComplete();
+				}
 				}
 			}	
 	}

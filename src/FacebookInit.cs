@@ -133,7 +133,7 @@ public class FacebookInit : MonoBehaviour
     public void inviteFB()
     {
 
-            CallFBLogin();
+            FBInvite.AppInvite();
 
     }
 }

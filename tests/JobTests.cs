@@ -71,10 +71,10 @@ public class JobTests : Play
 	}
 
 	[Theory]
-	[InlineData(1, "musicTheme", "Bird1 Bird2", 1.2f)]
-	[InlineData(2, "desertSound", "Bird2 Bird3 Bird4 Bird5", 1.7f)]
-	[InlineData(3, "rainsound", "Bird1 Bird2 Bird3 Bird4 Bird5", 2.2f)]
-	public void SelectLevel_PlaysThatLevel(int level, string music, string birds, float speed)
+	[InlineData(1, "musicTheme", "Bird1 Bird2", 1.2f, 100)]
+	[InlineData(2, "desertSound", "Bird2 Bird3 Bird4 Bird5", 1.7f, 1000)]
+	[InlineData(3, "rainsound", "Bird1 Bird2 Bird3 Bird4 Bird5", 2.2f, 2000)]
+	public void SelectLevel_PlaysThatLevel(int level, string music, string birds, float speed, int target)
 	{
 		Restart("level" + level, 1);
 		string screen = Do("MenuScreen.PlayGame", "LevelManager.SelectLevel " + level);
@@ -87,6 +87,8 @@ public class JobTests : Play
 		Assert.Equal(birds, string.Join(" ", shown.Where(name => name.StartsWith("Bird"))));
 		Assert.Equal(10f * Mathf.Sin(speed * 67 / 60f), Game.Rope.transform.localPosition.x, 3);
 		Assert.Equal(1, Game.Rope.transform.childCount);
+		Stack(1);
+		Assert.Equal(1f / target, Game.scoreBar.value);
 	}
 
 	[Fact]
@@ -187,6 +189,28 @@ public class JobTests : Play
 	}
 
 	[Fact]
+	public void Target_CompletesTheLevelThenNextLevelPlaysTheNext()
+	{
+		Do("MenuScreen.PlayGame", "LevelManager.SelectLevel 1");
+		Assert.Contains("bar: 0.50", Stack(50));
+		string screen = Stack(50);
+		Assert.Equal(1, PlayerPrefs.GetInt("level2"));
+		Assert.Contains("LevelCompletePopUp", Shown(screen));
+		Assert.Contains("bar: 1.00", screen);
+		Assert.Equal(0, Game.Rope.transform.childCount);
+		float x = Game.Rope.transform.localPosition.x;
+		Assert.Contains("boxes: 100", Do("wait 0.5", "BoxLauncher.dropBox"));
+		Assert.Equal(x, Game.Rope.transform.localPosition.x);
+
+		screen = Do("BoxLauncher.NextLevel");
+		Assert.Contains("Background2", Shown(screen));
+		Assert.DoesNotContain("LevelCompletePopUp", Shown(screen));
+		Assert.Contains("boxes: 0", screen);
+		Assert.StartsWith("music: desertSound playing", Line(screen, "music:"));
+		Assert.Equal(1, Game.Rope.transform.childCount);
+	}
+
+	[Fact]
 	public void Pause_FreezesTheSwingUntilResumed()
 	{
 		Do("MenuScreen.PlayGame", "LevelManager.SelectLevel 1", "wait 0.3");
@@ -217,6 +241,17 @@ public class JobTests : Play
 		Do("FacebookInit.CallFBLogin", "wait 4");
 		Assert.Equal(200, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal("200", Game.coins.text);
+	}
+
+	[Fact]
+	public void Invite_GrantsCoinsOnceADayAndClosesThePopUp()
+	{
+		Assert.Contains("inviteFriendPopUp", Shown(Do("inviteFriendPopUp.SetActive true")));
+		Assert.DoesNotContain("inviteFriendPopUp", Shown(Do("FacebookInit.inviteFB", "wait 4")));
+		Assert.Equal(200, PlayerPrefs.GetInt("TotalCoins"));
+
+		Assert.DoesNotContain("inviteFriendPopUp", Shown(Do("inviteFriendPopUp.SetActive true", "FacebookInit.inviteFB", "wait 4")));
+		Assert.Equal(200, PlayerPrefs.GetInt("TotalCoins"));
 	}
 
 	[Fact]

@@ -85,6 +85,20 @@ public class RuleTests : Play
 	}
 
 	[Fact]
+	public void Replay_AfterTheTargetPlaysTheFinishedLevelAgain()
+	{
+		Do("MenuScreen.PlayGame", "LevelManager.SelectLevel 1");
+		Stack(100);
+		string screen = Do("BoxLauncher.ReplayGame", "wait 0.2");
+		Assert.Contains("Background1", Shown(screen));
+		Assert.DoesNotContain("LevelCompletePopUp", Shown(screen));
+		Assert.Contains("boxes: 0", screen);
+		Assert.Contains("bar: 0.00", screen);
+		Assert.Equal(1, Game.Rope.transform.childCount);
+		Assert.Equal(Game.PLAY, Game.gameState);
+	}
+
+	[Fact]
 	public void NextLevel_PastLevelThreeDoesNothing()
 	{
 		Restart("level3", 1);
