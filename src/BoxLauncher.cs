@@ -112,6 +112,8 @@ public class BoxLauncher : MonoBehaviour {
 	{
 		//activate background and platform level wise
 		gameState=PLAY;
+		// Ends a rain loop left from a lost round of level 3 before a replay starts a new one.
+		StopAllCoroutines();
 		// Makes generateTile take box_width fresh from the prefab for the first box of this round.
 		_isfirsttime=false;
 		DeathTrigger.instance.hasLost=false;
@@ -138,7 +140,7 @@ public class BoxLauncher : MonoBehaviour {
 		
 		musicAudioSrc.clip=rainsound;
 		musicAudioSrc.Play();
-		// This coroutine restarts itself. Only StopAllCoroutines in ActivateMenuScreen ends it.
+		// This coroutine restarts itself. StopAllCoroutines, here or in ActivateMenuScreen, ends it.
 		StartCoroutine(SetRainEffect());
 
 		}
@@ -155,16 +157,17 @@ public class BoxLauncher : MonoBehaviour {
 	}
 	/// <summary>
 	/// One cycle takes 14 s: 1 s of rain, 3 s of storm with background child 1 shown, then 10 s of
-	/// rain. The background needs a child at index 1.
+	/// rain. It runs on level 3's background, bgImg[2], which needs a child at index 1; gameLevel
+	/// is already 4 once level 3 is completed.
 	/// </summary>
 	IEnumerator SetRainEffect()
 	{
 		yield return new WaitForSeconds(1f);
-		bgImg[gameLevel-1].transform.GetChild(1).gameObject.SetActive(true);
+		bgImg[2].transform.GetChild(1).gameObject.SetActive(true);
 		musicAudioSrc.clip=stormsound;
 		musicAudioSrc.Play();
 		yield return new WaitForSeconds(3f);
-		bgImg[gameLevel-1].transform.GetChild(1).gameObject.SetActive(false);
+		bgImg[2].transform.GetChild(1).gameObject.SetActive(false);
 		musicAudioSrc.Stop();
 
 		musicAudioSrc.clip=rainsound;
@@ -514,8 +517,8 @@ IEnumerator reviveObstacles()
         soundAudioSrc.Play();
         }
 		
-		// Taps alternate between pause and resume. GameOver resets the counter to 0 if it closes
-		// the pause popup.
+		// Taps alternate between pause and resume. GameOver and ActivateMenuScreen reset the counter
+		// to 0 when they close the pause popup.
 		pauseCounter++;
 		if(pauseCounter==1)
 		{
@@ -552,6 +555,7 @@ IEnumerator reviveObstacles()
 		else if(gamePausePopUp.activeSelf)
 		{
 			gamePausePopUp.SetActive(false);
+			pauseCounter=0;
 		}
 		else if(LevelManager.instance.levelCompletePopup.activeSelf)
 		{

@@ -12,10 +12,11 @@ public BoxLauncher boxLauncherObj;
 
 void OnTriggerEnter2D(Collider2D col)
 {
-	// Whatever enters this trigger is removed and the round ends.
+	// Whatever enters this trigger is removed and the round ends, once however many boxes fall.
 	Destroy (col.gameObject);
 
-	gameLost ();
+	if(boxLauncherObj.gameState!=boxLauncherObj.OVER)
+		gameLost ();
 }
 void Awake()
 {

@@ -27,6 +27,11 @@ void Start()
 	{
 	PlayerPrefs.SetInt("music",1);
 	}
+	// A saved mute is applied as a tap would, so the next tap unmutes.
+	if(PlayerPrefs.GetInt("music")==0)
+	{
+	musicBtnClick();
+	}
 
 	coinBase.SetActive(false);
 

@@ -41,6 +41,12 @@ public class JobTests : Play
 		Assert.Contains("MusicButton=music_on", screen);
 		Assert.Equal("music: musicTheme playing volume 0.8  sound:  volume 1.0", Line(screen, "music:"));
 		Assert.Equal(1, PlayerPrefs.GetInt("music"));
+
+		// A mute saved before a restart is shown, and one tap unmutes.
+		Restart("music", 0);
+		Assert.Contains("MusicButton=music_off", Program.Screen());
+		Assert.Contains("MusicButton=music_on", Do("MenuScreen.musicBtnClick"));
+		Assert.Equal(1, PlayerPrefs.GetInt("music"));
 	}
 
 	[Fact]

@@ -109,5 +109,18 @@ public class RuleTests : Play
 		Do("BoxLauncher.NextLevel");
 		Assert.Equal(4, Game.gameLevel);
 		Assert.Equal(Game.COMPLETE, Game.gameState);
+		// The rain loop goes on with level 3's background into its second storm.
+		Assert.Contains("Storm", Shown(Do("wait 16")));
+	}
+
+	[Fact]
+	public void Rain_AReplayedLevelThreeRunsOneStormCycle()
+	{
+		Restart("level3", 1);
+		Do("MenuScreen.PlayGame", "LevelManager.SelectLevel 3", "wait 1", "BoxLauncher.dropBox", "fall", "wait 1", "BoxLauncher.GameOverReplayGame");
+		// The replayed round's storm runs from 1 s to 4 s, and no loop from the lost round ends it.
+		string screen = Do("wait 2.5");
+		Assert.Contains("Storm", Shown(screen));
+		Assert.StartsWith("music: stormsound playing", Line(screen, "music:"));
 	}
 }
