@@ -222,7 +222,7 @@ public class BoxLauncher : MonoBehaviour {
 		else
 		{
 			// For example, score 50 on level 1 gives 50/100 = 0.5.
-			float val=(float)score/(float)levelWiseScore;
+			float val=(float)score/levelWiseScore;
 			Debug.Log("value..."+val);
 			scoreBar.value=val;
 		}

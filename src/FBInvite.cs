@@ -16,31 +16,31 @@ public static class FBInvite
         // Optionally set a custom promo image.
         Uri promoImageUrl = new Uri("https://docs.unity3d.com/uploads/Main/ShadowIntro.png");
         FB.Mobile.AppInvite(appLinkUrl, promoImageUrl, AppInviteCallback);
-        Debug.Log((object)"AppInvite()");
+        Debug.Log("AppInvite()");
     }
 
     private static void AppInviteCallback(IAppInviteResult result)
     {
-        Debug.Log((object)"AppInviteCallback");
+        Debug.Log("AppInviteCallback");
         // An error returns early, so no coins are granted and the popup stays open.
         if (result.Error != null)
         {
-            Debug.LogError((object)result.Error);
+            Debug.LogError(result.Error);
             return;
         }
         if (result.Cancelled)
         {
-            Debug.Log((object)("Cancelled Response:\n" + result.RawResult));
+            Debug.Log("Cancelled Response:\n" + result.RawResult);
         }
         else
         {
             if (!string.IsNullOrEmpty(result.RawResult))
             {
-                Debug.Log((object)("Success Response:\n" + result.RawResult));
+                Debug.Log("Success Response:\n" + result.RawResult);
                 BoxLauncher.instance.current_date = DateTime.Now.Date.ToString();
                 // Coins are granted only when the stored date differs from today. The dates are
                 // compared as strings.
-                if (BoxLauncher.instance.current_date.ToString() != PlayerPrefs.GetString("OldDate"))
+                if (BoxLauncher.instance.current_date != PlayerPrefs.GetString("OldDate"))
                 {
                     BoxLauncher.instance.coin_value = 200;
                     BoxLauncher.instance.coinUpdates();

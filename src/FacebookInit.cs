@@ -35,14 +35,13 @@ public class FacebookInit : MonoBehaviour
 
     private void OnInitComplete()
     {
-        string str = string.Format("OnInitCompleteCalled IsLoggedIn='{0}' IsInitialized='{1}'", (object)FB.IsLoggedIn, (object)FB.IsInitialized);
-        Debug.Log((object)str);
+        Debug.Log(string.Format("OnInitCompleteCalled IsLoggedIn='{0}' IsInitialized='{1}'", FB.IsLoggedIn, FB.IsInitialized));
 
     }
 
     private void OnHideUnity(bool isGameShown)
     {
-        Debug.Log((object)("Is game shown: " + isGameShown));
+        Debug.Log("Is game shown: " + isGameShown);
     }
 
     public void CallFBLogin()
@@ -73,9 +72,9 @@ public class FacebookInit : MonoBehaviour
             {
                    
                 PlayerPrefs.SetInt("loginwithfb", 1);
-                BoxLauncher.instance.coin_value = (200);
+                BoxLauncher.instance.coin_value = 200;
                     BoxLauncher.instance.coinUpdates();
-                Debug.Log(("-----------------Login success"));
+                Debug.Log("-----------------Login success");
                 BoxLauncher.instance.starParticles.GetComponent<ParticleSystem>().Play();
                 // The coin sound plays only when the music preference is 1.
                 if(PlayerPrefs.GetInt("music")==1)
@@ -86,7 +85,7 @@ public class FacebookInit : MonoBehaviour
             }
             else
             {
-            Debug.Log(("-----------------Already Login"));
+            Debug.Log("-----------------Already Login");
             }
 
         }
