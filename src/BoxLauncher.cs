@@ -248,7 +248,7 @@ public class BoxLauncher : MonoBehaviour {
 		}
 	// The delay lets the deferred Destroy calls finish before initializeGame counts platform
 	// children for points.
-	Invoke("callmethod",0.1f);
+	Invoke("restartLevel",0.1f);
 
 	}
 	/// <summary>
@@ -272,10 +272,10 @@ public class BoxLauncher : MonoBehaviour {
 		
 		}
 
-		Invoke("callmethod",0.1f);
+		Invoke("restartLevel",0.1f);
 		DeathTrigger.instance.GameOverScreen.SetActive(false);
 	}
- void callmethod()
+ void restartLevel()
 	{
 
 	initializeGame(gameLevel);
