@@ -1,6 +1,6 @@
 // The host's part that Unity played: loads the scene, runs frames of 1/60 s and takes the
 // player's typed commands (button presses, waits, keys and the physics engine's outcomes for the
-// box dropped last), printing the screen after each. See shared/scene.md and the README.
+// box dropped last), printing the screen after each. See the README.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

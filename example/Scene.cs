@@ -1,4 +1,4 @@
-// Builds in code the scene of shared/scene.md, which the Unity editor held: objects, components
+// Builds in code the game's scene, which the Unity editor held: objects, components
 // and the public fields the scripts read. No art: a Sprite or AudioClip is a bare named object.
 using UnityEngine;
 using UnityEngine.UI;

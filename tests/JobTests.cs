@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/scene.md, played from the start.
+// One test for each thing the player can do, played from the start.
 public class JobTests : Play
 {
 	[Fact]

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The rules the jobs rest on.
+// The game rules that the player's actions rest on.
 public class RuleTests : Play
 {
 	[Fact]
